@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-public class TutorialController : MonoBehaviour
+public class TutorialController : MonoBehaviour, ITutorialDelegate
 {
     [SerializeField]
     Text[] _tips;

@@ -1,8 +1,12 @@
 using UnityEngine.SceneManagement;
 using UnityEngine;
 
-public class Player : MonoBehaviour
+public class TwoButtonsPlayer : MonoBehaviour, IRotationCameraTarget
 {
+    public IGameStarter GameStarter;
+    public ITutorialDelegate TutorialDelegate;
+    public IGameFinisher GameFinisher;
+
     private float _groundY;
     private bool _isJump;
     private float _jumpTime;
@@ -15,6 +19,8 @@ public class Player : MonoBehaviour
     private Vector3 _jumpVector;
     private GameObject[] _platforms;
     private JumpDirection _nextMove;
+    private bool _isLastRotationLeft;
+    private int _landingsCount;
 
     // Use this for initialization
     void Start ()
@@ -23,6 +29,10 @@ public class Player : MonoBehaviour
         _groundY = transform.position.y;
         // Gathered once. Destroyed platforms compare equal to null and are skipped on landing.
         _platforms = GameObject.FindGameObjectsWithTag("Block");
+        if (TutorialDelegate != null)
+        {
+            TutorialDelegate.ShowTip(1);
+        }
     }
 
     /// <summary>
@@ -44,6 +54,11 @@ public class Player : MonoBehaviour
         }
         if (inRadius)
         {
+            if (TutorialDelegate != null)
+            {
+                _landingsCount++;
+                TutorialDelegate.ShowTip(_landingsCount + 1);
+            }
             if (_nextMove != JumpDirection.None)
             {
                 switch (_nextMove)
@@ -65,9 +80,8 @@ public class Player : MonoBehaviour
         }
         else
         {
-            GameController.s_ShowMenu = false;
             // Level failed
-            SceneManager.LoadScene(SceneManager.GetActiveScene().name);
+            GameFinisher.FinishGame();
         }
     }
 	
@@ -185,11 +199,13 @@ public class Player : MonoBehaviour
     {
         // Quarter turn about world up; JumpForward then reads the new facing.
         transform.Rotate(new Vector3(0, 1, 0), -90, Space.World);
+        _isLastRotationLeft = true;
     }
 
     private void RotateRight()
     {
         transform.Rotate(new Vector3(0, 1, 0), 90, Space.World);
+        _isLastRotationLeft = false;
     }
 
     private void JumpForward()
@@ -199,6 +215,12 @@ public class Player : MonoBehaviour
         _jumpVector = transform.TransformDirection(new Vector3(0, 0, 1));
         _jumpTime = 0;
         _isJump = true;
+        GameStarter.StartGame();
+    }
+
+    public bool IsLastRotationLeft()
+    {
+        return _isLastRotationLeft;
     }
 
     private void FallDown()

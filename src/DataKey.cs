@@ -1,0 +1,6 @@
+public enum DataKey
+{
+    LevelFinished,
+    FinishSceneShowed,
+    NoAd
+}

@@ -1,0 +1,4 @@
+public interface IGameStarter
+{
+    void StartGame();
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public interface ILevelGridGeneratable
+{
+    void GenerateGrid(Vector2Int size);
+}

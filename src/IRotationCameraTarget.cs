@@ -1,0 +1,4 @@
+public interface IRotationCameraTarget
+{
+    bool IsLastRotationLeft();
+}

@@ -1,0 +1,4 @@
+public interface ITutorialDelegate
+{
+    void ShowTip(int number);
+}

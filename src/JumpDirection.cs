@@ -1,0 +1,7 @@
+public enum JumpDirection
+{
+    None,
+    Forward,
+    Left,
+    Right
+}
