@@ -25,7 +25,7 @@ namespace Talteto
             GradientColorKey[] keys = (GradientColorKey[])gradient.colorKeys.Clone();
             Vector3[] vertices = new Vector3[keys.Length * 2];
             Color[] colors = new Color[keys.Length * 2];
-            int[] triangles = new int[System.Math.Max(keys.Length - 1, 0) * 6];
+            int[] triangles = new int[(keys.Length - 1) * 6];
             for (int i = 0; i < keys.Length; i++)
             {
                 vertices[2 * i] = new Vector3(-0.5f, keys[i].time - 0.5f, 0);

@@ -66,7 +66,7 @@ namespace UnityEngine
 
     public class Gradient
     {
-        public GradientColorKey[] colorKeys = new GradientColorKey[0];
+        public GradientColorKey[] colorKeys;
     }
 
     public struct GradientColorKey
