@@ -108,7 +108,7 @@ public static class Scenes
         Set(levelBuilder, "startBlock", Block(prefabs, "StartBlock", null), "finishBlock", Block(prefabs, "FinishBlock", null),
             "defaultBlock", Block(prefabs, "DefaultBlock", null), "solidBlock", Block(prefabs, "SolidBlock", null),
             "turnBlock", Block(prefabs, "TurnBlock", null), "solidTurnBlock", Block(prefabs, "SolidTurnBlock", null),
-            "doubleJumpBlock", Block(prefabs, "DoubleJumpBlock", null));
+            "doubleJumpBlock", Block(prefabs, "DoubleJumpBlock", null), "solidDoubleJumpBlock", Block(prefabs, "SolidDoubleJumpBlock", null));
         GameObject cell = Child(prefabs, "Cell");
         cell.tag = "Cell";
         LevelGrid levelGrid = new GameObject("LevelGrid").AddComponent<LevelGrid>();

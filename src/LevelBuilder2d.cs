@@ -16,6 +16,8 @@ public class LevelBuilder2d : MonoBehaviour
     GameObject solidTurnBlock;
     [SerializeField]
     GameObject doubleJumpBlock;
+    [SerializeField]
+    GameObject solidDoubleJumpBlock;
 
     Vector2 _levelPosition;
     Vector2Int _gridSize;
@@ -91,6 +93,13 @@ public class LevelBuilder2d : MonoBehaviour
             case 16: // finish block
                 GameObject finishCell = GameObject.Instantiate(finishBlock, currentPosition, Quaternion.identity);
                 break;
+            case 17: // solid double jump block left - right
+            case 18: // solid double jump block right - left
+            case 19: // solid double jump block top - bottom
+            case 20: // solid double jump block bottom - top
+                GameObject solidDoubleJumpCell = GameObject.Instantiate(solidDoubleJumpBlock, currentPosition,
+                                                Quaternion.Euler(0, 0, -90 * (objectType - 1 - 17)));
+                break;
 
             default:
                 break;
@@ -147,7 +156,7 @@ public class LevelBuilder2d : MonoBehaviour
             case 18: // solid double jump block right - left
             case 19: // solid double jump block top - bottom
             case 20: // solid double jump block bottom - top
-                GameObject doubleJumpCell2 = GameObject.Instantiate(doubleJumpBlock, currentPosition,
+                GameObject doubleJumpCell2 = GameObject.Instantiate(solidDoubleJumpBlock, currentPosition,
                                                 Quaternion.Euler(0, 0, -90 * (objectType - 1 - 17)));
                 doubleJumpCell2.transform.parent = newCell.transform;
                 break;

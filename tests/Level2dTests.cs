@@ -12,6 +12,8 @@ public class Level2dTests
         Play.Launch(3, Scenes.c_Level2d);
         Assert.Equal(7 + 4, Play.Blocks);
         Assert.Equal(25, GameObject.FindGameObjectsWithTag("Cell").Length);
+        Play.Launch(7, Scenes.c_Level2d);
+        Assert.Equal(11 + 4, Play.Blocks);
     }
 
     [Fact]
@@ -31,5 +33,8 @@ public class Level2dTests
         GameObject block = GameObject.FindGameObjectsWithTag("Block").Single(b => b.transform.parent == cell.transform);
         Assert.Equal("DefaultBlock(Clone)", block.name);
         Assert.True(block.transform.position == new Vector3(0, 1, 0));
+        cell = GameObject.Find("LevelBuilder2d").GetComponent<LevelBuilder2d>().BuildCell(17, new Vector2Int(1, 2));
+        block = GameObject.FindGameObjectsWithTag("Block").Single(b => b.transform.parent == cell.transform);
+        Assert.Equal("SolidDoubleJumpBlock(Clone)", block.name);
     }
 }
