@@ -2,9 +2,6 @@ using UnityEngine;
 
 public class Constants
 {
-    /// <summary>
-    /// Matches the literal 12 that MainMenuController checks for the final screen.
-    /// </summary>
     public const int MAX_LEVEL = 12;
     public const int ATTEMPS_COUNT_TO_SHOW_AD = 5;
     public const string SOCIAL_LINK = "https://vk.com/examplestudio";

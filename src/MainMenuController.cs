@@ -27,9 +27,9 @@ public class MainMenuController : MonoBehaviour
 	// Use this for initialization
 	void Start ()
     {
-        // 12 matches Constants.MAX_LEVEL. The flag is stored at once, so the final menu opens only
+        // The flag is stored at once, so the final menu opens only
         // on the first visit after finishing.
-        if (GameData.GetData(DataKey.LevelFinished) == 12 && GameData.GetData(DataKey.FinishSceneShowed) == 0)
+        if (GameData.GetData(DataKey.LevelFinished) == Constants.MAX_LEVEL && GameData.GetData(DataKey.FinishSceneShowed) == 0)
         {
             _finalMenu.SetActive(true);
             _mainMenu.SetActive(false);

@@ -152,7 +152,6 @@ public class MovingCamera : MonoBehaviour
     public void ForceStart()
     {
         _yPosition = c_FinishYPosition;
-        // Equals c_FinishRadius.
-        _radius = 4.1f;
+        _radius = c_FinishRadius;
     }
 }
