@@ -27,7 +27,7 @@ public class AdMobHelper : MonoBehaviour
     {
         string adUnitId;
 
-        adUnitId = adUnitId = "ca-app-pub-0000000000000000/0000000000";
+        adUnitId = "ca-app-pub-0000000000000000/0000000000";
         if (_interstitial != null)
         {
             _interstitial.Destroy();

@@ -6,7 +6,6 @@ class LevelReader
     {
         TextAsset textAsset = Resources.Load("Levels/" + level.ToString()) as TextAsset;
         string json = textAsset.text;
-        LevelData obj = JsonUtility.FromJson<LevelData>(json);
-        return obj;
+        return JsonUtility.FromJson<LevelData>(json);
     }
 }
