@@ -61,44 +61,41 @@ public class LevelBuilder2d : MonoBehaviour
         switch (objectType)
         {
             case 1: // default side
-                GameObject defaultCell = GameObject.Instantiate(defaultBlock, currentPosition, Quaternion.identity);
+                GameObject.Instantiate(defaultBlock, currentPosition, Quaternion.identity);
                 break;
             case 2: // solid block
-                GameObject solidCell = GameObject.Instantiate(solidBlock, currentPosition, Quaternion.identity);
+                GameObject.Instantiate(solidBlock, currentPosition, Quaternion.identity);
                 break;
             case 3: // turn block left down - right up
             case 4: // turn block up left - down right
             case 5: // turn block right up - left down
             case 6: // turn block down right - up left
-                GameObject turnCell = GameObject.Instantiate(turnBlock, currentPosition, Quaternion.Euler(0, 0, -90 * (objectType - 1 - 3)));
+                GameObject.Instantiate(turnBlock, currentPosition, Quaternion.Euler(0, 0, -90 * (objectType - 1 - 3)));
                 break;
             case 7: // solid turn block left down - right up
             case 8: // solid turn block up left - down right
             case 9: // solid turn block right up - left down
             case 10: // solid turn block down right - up left
-                GameObject solidTurnCell = GameObject.Instantiate(solidTurnBlock, currentPosition, 
-                                                Quaternion.Euler(0, 0, -90 * (objectType - 1 - 7)));
+                GameObject.Instantiate(solidTurnBlock, currentPosition, Quaternion.Euler(0, 0, -90 * (objectType - 1 - 7)));
                 break;
             case 11: // double jump block left - right
             case 12: // double jump block right - left
             case 13: // double jump block top - bottom
             case 14: // double jump block bottom - top
-                GameObject doubleJumpCell = GameObject.Instantiate(doubleJumpBlock, currentPosition, 
-                                                Quaternion.Euler(0, 0, -90 * (objectType - 1 - 11)));
+                GameObject.Instantiate(doubleJumpBlock, currentPosition, Quaternion.Euler(0, 0, -90 * (objectType - 1 - 11)));
                 break;
             case 15: // start block
-                GameObject startCell = GameObject.Instantiate(startBlock, currentPosition, Quaternion.identity);
+                GameObject.Instantiate(startBlock, currentPosition, Quaternion.identity);
 
                 break;
             case 16: // finish block
-                GameObject finishCell = GameObject.Instantiate(finishBlock, currentPosition, Quaternion.identity);
+                GameObject.Instantiate(finishBlock, currentPosition, Quaternion.identity);
                 break;
             case 17: // solid double jump block left - right
             case 18: // solid double jump block right - left
             case 19: // solid double jump block top - bottom
             case 20: // solid double jump block bottom - top
-                GameObject solidDoubleJumpCell = GameObject.Instantiate(solidDoubleJumpBlock, currentPosition,
-                                                Quaternion.Euler(0, 0, -90 * (objectType - 1 - 17)));
+                GameObject.Instantiate(solidDoubleJumpBlock, currentPosition, Quaternion.Euler(0, 0, -90 * (objectType - 1 - 17)));
                 break;
 
             default:
@@ -156,9 +153,9 @@ public class LevelBuilder2d : MonoBehaviour
             case 18: // solid double jump block right - left
             case 19: // solid double jump block top - bottom
             case 20: // solid double jump block bottom - top
-                GameObject doubleJumpCell2 = GameObject.Instantiate(solidDoubleJumpBlock, currentPosition,
+                GameObject solidDoubleJumpCell = GameObject.Instantiate(solidDoubleJumpBlock, currentPosition,
                                                 Quaternion.Euler(0, 0, -90 * (objectType - 1 - 17)));
-                doubleJumpCell2.transform.parent = newCell.transform;
+                solidDoubleJumpCell.transform.parent = newCell.transform;
                 break;
 
             default:
